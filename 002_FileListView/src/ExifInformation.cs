@@ -667,7 +667,7 @@ namespace FileListView
                                             temp = "トリリニアセンサー";
                                             break;
                                         case 8:
-                                            temp = "連続カラーエリアセンサー";
+                                            temp = "連続カラーリニアセンサー";
                                             break;
                                         default:
                                             // This label has a leading space, unlike the other
@@ -1143,22 +1143,22 @@ namespace FileListView
                                             temp = "水平（通常）";
                                             break;
                                         case 2:
-                                            temp = "上下反転";
+                                            temp = "左右反転";
                                             break;
                                         case 3:
                                             temp = "180度回転";
                                             break;
                                         case 4:
-                                            temp = "左右反転";
+                                            temp = "上下反転";
                                             break;
                                         case 5:
-                                            temp = "上下反転し時計周りに270度回転";
+                                            temp = "左右反転し時計周りに270度回転";
                                             break;
                                         case 6:
                                             temp = "時計周りに90度回転";
                                             break;
                                         case 7:
-                                            temp = "上下反転し時計周りに90度回転";
+                                            temp = "左右反転し時計周りに90度回転";
                                             break;
                                         case 8:
                                             temp = "時計周りに270度回転";

@@ -12,11 +12,8 @@ namespace FileListView
 
     using AxWMPLib;
     using ExplorerTreeView;
-    using Microsoft.VisualBasic.PowerPacks;
     using MyLib;
     using MyLib.COM;
-    using MyLib.Error;
-    using MyLib.IO;
     using MyLib.Win32;
     using Shell32;
 
@@ -603,9 +600,9 @@ namespace FileListView
         {
             string cplPath = string.Empty;
 
-            // A path without a drive colon is treated as a virtual folder. Only a control panel
+            // A path that is not rooted is treated as a virtual folder. Only a control panel
             // .cpl item may be opened from there; anything else returns at this point.
-            if (this.FolderPath == string.Empty || this.FolderPath.IndexOf(":") < 0)
+            if (this.FolderPath == string.Empty || !Path.IsPathRooted(this.FolderPath))
             {
                 if (this.bFixedControllPanelPath && this.FileListView.FocusedItem.Text.IndexOf(".cpl") > 0)
                 {
@@ -656,9 +653,8 @@ namespace FileListView
                     Process.Start(this.FileListView.FocusedItem.Text);
                     return;
                 }
-                // Library files end the method without being started. The "ocx" test has no dot,
-                // so any name ending in those letters also stops here.
-                if (this.FileListView.FocusedItem.Text.EndsWith(".dll") || this.FileListView.FocusedItem.Text.EndsWith("ocx"))
+                // Library files (.dll, .ocx) end the method without being started.
+                if (this.FileListView.FocusedItem.Text.EndsWith(".dll") || this.FileListView.FocusedItem.Text.EndsWith(".ocx"))
                 {
                     // 何もしないで終了
                     return;
@@ -1346,7 +1342,7 @@ namespace FileListView
                     return;
                 }
 
-                if (this.FileListView.FocusedItem.Text.EndsWith(".dll") || this.FileListView.FocusedItem.Text.EndsWith("ocx"))
+                if (this.FileListView.FocusedItem.Text.EndsWith(".dll") || this.FileListView.FocusedItem.Text.EndsWith(".ocx"))
                 {
                     // 何もしないで終了
                     return;

@@ -13,7 +13,6 @@ using AxWMPLib;
 using ExplorerTreeView;
 using MyLib;
 using MyLib.Win32;
-using SendToMenuItem;
 
 namespace FileListView
 {

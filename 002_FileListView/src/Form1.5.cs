@@ -9,7 +9,6 @@ using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using System.Xml;
 using ExplorerTreeView;
-using SendToMenuItem;
 using ICSharpCode.SharpZipLib.Zip;
 using AxWMPLib;
 using System.Text;

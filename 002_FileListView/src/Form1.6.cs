@@ -7,6 +7,7 @@ using	System.IO;
 using	System.Windows.Forms;
 using	Microsoft.Win32;
 using	MyLib;
+using	Win32 = MyLib.Win32;
 using	megaBYTE;
 using	System.Runtime.InteropServices;
 using	System.Text;
@@ -52,12 +53,12 @@ namespace FileListView {
                 {
                     string[] fiels = new string[] { file };
                     System.Windows.Forms.DataObject data = new System.Windows.Forms.DataObject(DataFormats.FileDrop, fiels);
-                    data.SetData(DataFormats.Bitmap, System.Drawing.Image.FromFile(fiels[0]));
+                    data.SetData(DataFormats.Bitmap, System.Drawing.Image.FromFile(Path.GetFullPath(fiels[0])));
                     this.thumbBox.DoDragDrop(data, DragDropEffects.Copy);
                 }
                 else
                 {
-                    System.Windows.Forms.DataObject data = new System.Windows.Forms.DataObject(DataFormats.Bitmap, System.Drawing.Image.FromFile(file));
+                    System.Windows.Forms.DataObject data = new System.Windows.Forms.DataObject(DataFormats.Bitmap, System.Drawing.Image.FromFile(Path.GetFullPath(file)));
                     this.thumbBox.DoDragDrop(data, DragDropEffects.Copy | DragDropEffects.Move | DragDropEffects.Link | DragDropEffects.Scroll);
                 }
 			}
@@ -157,6 +158,9 @@ namespace FileListView {
 			Properties.Settings.Default.ImageEnlarge			= menuEnlargeImage.Checked;
 			Properties.Settings.Default.ImageDragInBitmap		= menuImageBitmapDrag.Checked;
 			Properties.Settings.Default.ControlPanelAsSystem32	= menuItemFixedControlPanel.Checked;
+			foreach(MenuItem mi in menuInterporation.MenuItems) {
+				if(mi.Checked) Properties.Settings.Default.ImageInterpolation = mi.Index;
+			}
 			Properties.Settings.Default.Save();
 		}
 

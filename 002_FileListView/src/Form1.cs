@@ -8,7 +8,6 @@ using ExplorerTreeView;
 using IWshRuntimeLibrary;
 using IWshShortcutClass = IWshRuntimeLibrary.IWshShortcutClass;
 using ICSharpCode.SharpZipLib.Zip;
-using IconLib;
 
 
 namespace FileListView
@@ -347,9 +346,9 @@ namespace FileListView
 					panel1.Dock = DockStyle.Fill;
 				}
 
-				menuMediaPlayer.Checked = false;
+				bMediaPlayer = menuMediaPlayer.Checked = false;
 				if (global::FileListView.Properties.Settings.Default.UseMediaPlayer) {
-					menuMediaPlayer.Checked = true;
+					bMediaPlayer = menuMediaPlayer.Checked = true;
 				}
 
 				// The setting named DisplayDocumentContent switches on the "don't display
@@ -357,7 +356,7 @@ namespace FileListView
 				// saved check marks but are disabled, because no document content is shown.
 				if (global::FileListView.Properties.Settings.Default.DisplayDocumentContent) {
 					bDontDisplayDocumentContent = menuDontDispDocument.Checked = true;
-					menuWebBrouser.Checked = global::FileListView.Properties.Settings.Default.UseWebBrowser;
+					bWebBrouser = menuWebBrouser.Checked = global::FileListView.Properties.Settings.Default.UseWebBrowser;
 					menuAcroReader.Checked = global::FileListView.Properties.Settings.Default.UseAdobeAcrobatReader;
 
 					menuWebBrouser.Enabled = false;
@@ -365,16 +364,16 @@ namespace FileListView
 
 				} else {
 					bDontDisplayDocumentContent = menuDontDispDocument.Checked = false;
-					menuWebBrouser.Checked = global::FileListView.Properties.Settings.Default.UseWebBrowser;
+					bWebBrouser = menuWebBrouser.Checked = global::FileListView.Properties.Settings.Default.UseWebBrowser;
 					menuAcroReader.Checked = global::FileListView.Properties.Settings.Default.UseAdobeAcrobatReader;
 
 					menuWebBrouser.Enabled = true;
 					menuAcroReader.Enabled = true;
 				}
 
-				menuEnlargeImage.Checked = true;
+				bImageEnlarge = menuEnlargeImage.Checked = true;
 				if (!global::FileListView.Properties.Settings.Default.ImageEnlarge) {
-					menuEnlargeImage.Checked = false;
+					bImageEnlarge = menuEnlargeImage.Checked = false;
 				}
 
 				menuImageBitmapDrag.Checked = true;
@@ -425,6 +424,9 @@ namespace FileListView
 							menuItpDefault.Checked = true;
 						}
 						break;
+				}
+				foreach (MenuItem mi in menuInterporation.MenuItems) {
+					if (mi.Checked) mi.PerformClick();
 				}
 
 				// When this setting is checked, the control panel path is treated as the System32

@@ -3,7 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Collections;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 namespace FileListView {
     /// <summary>
     /// Zip圧縮、解凍
