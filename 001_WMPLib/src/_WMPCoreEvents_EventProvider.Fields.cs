@@ -12,7 +12,7 @@ namespace WMPLib
         private ComTypes.IConnectionPointContainer m_ConnectionPointContainer;
         // The advised _WMPCoreEvents_SinkHelper objects; null while the connection point is released.
         private ArrayList m_aEventSinkHelpers;
-        // The _WMPCoreEvents connection point; null until the first add and after the last remove.
+        // The _WMPCoreEvents connection point; null until the first add and after the last remove or Dispose.
         private ComTypes.IConnectionPoint m_ConnectionPoint;
 
         // Also run by Dispose: unadvises every helper and releases the connection point. Errors are swallowed, as a finalizer must.

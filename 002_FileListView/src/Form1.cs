@@ -242,10 +242,9 @@ namespace FileListView
 						string[] wls = aWindowSize.Split(',');
 						if (wls != null && wls.Length == 2) {
 							if (int.TryParse(wls[0], out nPosx) && int.TryParse(wls[1], out nPosy)) {
-								// The stored height is reduced by the caption height before it is
-								// applied. For example, a saved "800,600" with a 23-pixel caption
-								// gives a size of 800x577. The same step is applied to MainPanel.
-								this.Size = new Size(nPosx, nPosy - SystemInformation.CaptionHeight);
+								// The stored size is applied as FormClosing saved it, so the window
+								// keeps its size from one start to the next. MainPanel likewise.
+								this.Size = new Size(nPosx, nPosy);
 							}
 						}
 					}
@@ -265,7 +264,7 @@ namespace FileListView
 						string[] wls = aMainPanelSize.Split(',');
 						if (wls != null && wls.Length == 2) {
 							if (int.TryParse(wls[0], out nPosx) && int.TryParse(wls[1], out nPosy)) {
-								MainPanel.Size = new Size(nPosx, nPosy - SystemInformation.CaptionHeight);
+								MainPanel.Size = new Size(nPosx, nPosy);
 							}
 						}
 					}
