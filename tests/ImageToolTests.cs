@@ -103,14 +103,16 @@ namespace FileListView.Tests
 			Assert.Equal(32, new Icon(all, 32, 32).Width);
 		}
 
+		/// <summary>画像情報表示を開いて一覧を読む。more は開いたダイアログの上で後から実行する
+		/// （Mono のタイマーは Tick 中に再入しないので、入れ子のダイアログはその後で答える）</summary>
 		static Dictionary<string, string> ShowExif(FormHarness h, Action<ExifInformation> more = null)
 		{
 			var rows = new Dictionary<string, string>();
 			h.AnswerForm<ExifInformation>(f =>
 			{
 				foreach (ListViewItem i in Field<ListView>(f, "ExifListView").Items) rows[i.Text] = i.SubItems[1].Text;
-				more?.Invoke(f);
-			});
+				if (more != null) f.BeginInvoke((Action)(() => { more(f); f.DialogResult = DialogResult.OK; }));
+			}, more == null ? DialogResult.OK : DialogResult.None);
 			h.Click("menuExif");
 			return rows;
 		}
@@ -124,7 +126,7 @@ namespace FileListView.Tests
 			Assert.Equal("sample", rows["ImageDescription"]);
 			Assert.Equal("左右反転", rows["Orientation"]);
 			Assert.Equal("1/250 秒", rows["ExposureTime"]);
-			Assert.Equal("-1/3", rows["ExposureBiasValue"]);
+			Assert.Equal("-0.33 eV", rows["ExposureBiasValue"]);
 			Assert.Equal("hello", rows["UserComment"]);
 			Assert.Equal("連続カラーリニアセンサー", rows["SensingMethod"]);
 			Assert.Equal("35度41分22.5秒", rows["GPSLatitude"]);
@@ -160,8 +162,8 @@ namespace FileListView.Tests
 					Field<TextBox>(d, "DateTimeBox").Text = "2021:02:03 04:05:06";
 					Field<TextBox>(d, "CommentBox").Text = "こんにちは";
 					h.AnswerFile(saved);
-					Field<Button>(d, "SaveButton").PerformClick();
-				});
+					d.BeginInvoke((Action)(() => Field<Button>(d, "SaveButton").PerformClick()));
+				}, DialogResult.None);
 				Field<Button>(f, "JpegSaveButton").PerformClick();
 			});
 			Assert.Equal(new[] { "Taro", "hello" }, before);

@@ -93,21 +93,26 @@ namespace FileListView.Tests
 		}
 
 		[Fact]
-		public void EditedTextIsSavedAndSavedAs()
+		public void EditedTextIsSavedAsAndSaved()
 		{
 			using var h = FormHarness.Start();
 			string file = h.MakeFile("memo.txt", "first line\n");
-			h.ShowFolder(h.Home);
-			h.Select("memo.txt");
-
-			h.Get<RichTextBox>("summaryBox").Text = "edited line";
-			h.Click("menuSave");
-			Assert.Equal("edited line", File.ReadAllText(file).TrimEnd());
-
 			string copy = Path.Combine(h.Home, "copy.txt");
+			h.ShowFolder(h.Home);
+			var box = h.Get<RichTextBox>("summaryBox");
+
+			h.Select("memo.txt");
+			box.Text = "edited line";
 			h.AnswerFile(copy);
 			h.Click("menuSaveAs");
 			Assert.Equal("edited line", File.ReadAllText(copy).TrimEnd());
+
+			// 名前をつけて保存で一覧が更新されるので選び直す
+			h.Select("memo.txt");
+			Assert.Equal("first line\n", box.Text);
+			box.Text = "saved line";
+			h.Click("menuSave");
+			Assert.Equal("saved line", File.ReadAllText(file).TrimEnd());
 		}
 
 		[Fact]

@@ -662,6 +662,12 @@ namespace FileListView
 
                 ProcessStartInfo info = new System.Diagnostics.ProcessStartInfo();
                 info.FileName = fName;
+                // Mono のシェル実行は関連付けのアプリを開かないので、Unix では xdg-open に渡す
+                if (Path.DirectorySeparatorChar == '/')
+                {
+                    info.FileName = "xdg-open";
+                    info.Arguments = "\"" + fName.Replace('\\', '/') + "\"";
+                }
                 info.UseShellExecute = true;
 
                 try
@@ -1350,6 +1356,12 @@ namespace FileListView
 
                 ProcessStartInfo info = new System.Diagnostics.ProcessStartInfo();
                 info.FileName = fName;
+                // Mono のシェル実行は関連付けのアプリを開かないので、Unix では xdg-open に渡す
+                if (Path.DirectorySeparatorChar == '/')
+                {
+                    info.FileName = "xdg-open";
+                    info.Arguments = "\"" + fName.Replace('\\', '/') + "\"";
+                }
                 info.UseShellExecute = true;
 
                 Process.Start(info);

@@ -316,7 +316,7 @@ namespace FileListView {
 			string nextNodePath = (nextNode != null) ? ((ExplorerTreeView.ShellItem)nextNode.Tag).GetPath() : "";
 			// Gives the parent's tree path: the added extension makes the last segment a file name
 			// that GetDirectoryName strips, e.g. "Desktop\Docs\Old" gives "Desktop\Docs".
-			string nextNodeFullPath = System.IO.Path.GetDirectoryName(selectedNode.FullPath + ".txt");
+			string nextNodeFullPath = System.IO.Path.GetDirectoryName(selectedNode.FullPath + ".txt").Replace('/', '\\');
 			// Top-level nodes have no parent and cannot be deleted here.
 			if(FolderPath != "" && nextNode != null) {
 				if(MessageBox.Show("このフォルダーにあるフォルダーとファイルを全て削除しますが、よろしいですか？"

@@ -52,7 +52,7 @@ namespace ExplorerTreeView
             }
             if (path == SystemInformation.ComputerName)
             {
-                AddNode(node.Nodes, "/", "/");
+                AddNode(node.Nodes, "ファイル システム", "/");
                 return;
             }
             DirectoryInfo[] dirs;
