@@ -246,11 +246,11 @@ namespace FileListView.Tests
 			ListViewItem first = null;
 			foreach (ListViewItem item in List.Items)
 			{
-				bool on = names.Contains(item.Text);
-				if (on && first == null) first = item;
-				item.Selected = on;
+				item.Selected = names.Contains(item.Text);
+				if (names.Length > 0 && item.Text == names[0]) first = item;
 			}
-			if (first != null) first.Focused = true;
+			// 最初に挙げた名前にフォーカス
+			if (first != null) List.FocusedItem = first;
 			Pump();
 		}
 
@@ -336,7 +336,10 @@ namespace FileListView.Tests
 				}
 				if (answers.Count > 0 && answers.Peek().Key(f))
 				{
-					answers.Dequeue().Value(f);
+					// Tick の外で答える: 答えの中で開くダイアログにも次の Tick が答えられる
+					Action<Form> apply = answers.Dequeue().Value;
+					Form dialog = f;
+					f.BeginInvoke((Action)(() => apply(dialog)));
 				}
 				else if (IsMessageBox(f))
 				{

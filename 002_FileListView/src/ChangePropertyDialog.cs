@@ -126,8 +126,10 @@ namespace FileListView
                 {
                     continue;
                 }
+                // GPS は 0～31、撮影条件のタグは Exif IFD、残りは IFD0
                 (id < 32 ? gps : id == 33434 || id == 33437 || (id >= 34850 && id < 0x9C9B) || (id >= 0xA000 && id < 0xA500) ? exif : ifd0)[id] = p;
             }
+            // ポインタの値は WriteSubIfd が書く
             if (exif.Count > 0)
             {
                 ifd0[34665] = NewItem(34665, 4, new byte[4]);
@@ -140,17 +142,8 @@ namespace FileListView
             BinaryWriter w = new BinaryWriter(tiff);
             w.Write(new byte[] { (byte)'I', (byte)'I', 42, 0, 8, 0, 0, 0 });
             Dictionary<int, long> at = WriteIfd(w, ifd0);
-            foreach (KeyValuePair<int, SortedDictionary<int, PropertyItem>> sub in new Dictionary<int, SortedDictionary<int, PropertyItem>> { { 34665, exif }, { 34853, gps } })
-            {
-                if (sub.Value.Count > 0)
-                {
-                    long start = tiff.Position;
-                    tiff.Position = at[sub.Key];
-                    w.Write((uint)start);
-                    tiff.Position = start;
-                    WriteIfd(w, sub.Value);
-                }
-            }
+            WriteSubIfd(w, at, 34665, exif);
+            WriteSubIfd(w, at, 34853, gps);
             w.Flush();
 
             MemoryStream result = new MemoryStream();
@@ -160,6 +153,22 @@ namespace FileListView
             tiff.WriteTo(result);
             result.Write(j, rest, j.Length - rest);
             return result.ToArray();
+        }
+
+        /// <summary>
+        /// IFD0 のポインタ欄に今の位置を書き、そこへ IFD を書く（空なら何もしない）
+        /// </summary>
+        private static void WriteSubIfd(BinaryWriter w, Dictionary<int, long> at, int pointer, SortedDictionary<int, PropertyItem> ifd)
+        {
+            if (ifd.Count == 0)
+            {
+                return;
+            }
+            long start = w.BaseStream.Position;
+            w.BaseStream.Position = at[pointer];
+            w.Write((uint)start);
+            w.BaseStream.Position = start;
+            WriteIfd(w, ifd);
         }
 
         // 型ごとの1値のバイト数（型番号 1～12）

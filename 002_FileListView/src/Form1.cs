@@ -201,6 +201,10 @@ namespace FileListView
 				if (global::FileListView.Properties.Settings.Default.SaveSettingValue) {
 					StartPosition = System.Windows.Forms.FormStartPosition.Manual;
 					menuSaveSettingValue.Checked = true;
+					// The saved sizes are already auto-scaled, so the scaling that Load would apply
+					// is done now, before they are set, and not again.
+					ApplyAutoScaling();
+					AutoScale = false;
 
 					int nPosx = 0;
 					int nPosy = 0;

@@ -1,8 +1,10 @@
 // Stands in for the IconLib icon library (System.Drawing.IconLib), which is not served here:
 // builds the images of a multi-size icon from a bitmap and writes them as a real .ico file.
 using System.Collections.Generic;
+using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Runtime.InteropServices;
 
 namespace System.Drawing.IconLib
 {
@@ -37,7 +39,7 @@ namespace System.Drawing.IconLib
                 Bitmap b = new Bitmap(size, size, PixelFormat.Format32bppArgb);
                 using (Graphics g = Graphics.FromImage(b))
                 {
-                    g.InterpolationMode = Drawing2D.InterpolationMode.HighQualityBicubic;
+                    g.InterpolationMode = InterpolationMode.HighQualityBicubic;
                     g.DrawImage(bitmap, 0, 0, size, size);
                 }
                 images.Add(new IconImage(b));
@@ -103,7 +105,7 @@ namespace System.Drawing.IconLib
                 byte[] row = new byte[n * 4];
                 for (int y = n - 1; y >= 0; y--)
                 {
-                    Runtime.InteropServices.Marshal.Copy(bd.Scan0 + y * bd.Stride, row, 0, row.Length);
+                    Marshal.Copy(bd.Scan0 + y * bd.Stride, row, 0, row.Length);
                     w.Write(row);
                 }
                 ii.bitmap.UnlockBits(bd);
