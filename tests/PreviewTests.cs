@@ -12,16 +12,15 @@ namespace FileListView.Tests
 	// プレビュー欄: 画像・テキスト・ZIP・メディア・ドキュメントの表示と表示メニュー
 	public class PreviewTests
 	{
-		static string MakeImage(FormHarness h, string rel, int w, int hgt, ImageFormat format)
+		// 青地に左上だけ赤い画像
+		static void MakeImage(FormHarness h, string rel, int w, int hgt, ImageFormat format)
 		{
-			string path = Path.Combine(h.Home, rel);
 			using (var bmp = new Bitmap(w, hgt))
 			{
 				using (var g = Graphics.FromImage(bmp)) g.Clear(Color.Blue);
 				bmp.SetPixel(0, 0, Color.Red);
-				bmp.Save(path, format);
+				bmp.Save(Path.Combine(h.Home, rel), format);
 			}
-			return path;
 		}
 
 		static string Text(FormHarness h, string label)
@@ -102,10 +101,10 @@ namespace FileListView.Tests
 			var box = h.Get<RichTextBox>("summaryBox");
 
 			h.Select("memo.txt");
-			box.Text = "edited line";
+			box.Text = "編集した行";
 			h.AnswerFile(copy);
 			h.Click("menuSaveAs");
-			Assert.Equal("edited line", File.ReadAllText(copy).TrimEnd());
+			Assert.Equal("編集した行", File.ReadAllText(copy).TrimEnd());
 
 			// 名前をつけて保存で一覧が更新されるので選び直す
 			h.Select("memo.txt");

@@ -336,7 +336,8 @@ namespace FileListView
             }
             else
             {
-                summaryBox.SaveFile(aTextFilePath, RichTextBoxStreamType.PlainText);
+                // SaveFile の PlainText は Mono では ASCII になるので、既定のエンコードで書く
+                File.WriteAllText(aTextFilePath, summaryBox.Text, Encoding.Default);
             }
         }
 
@@ -379,7 +380,8 @@ namespace FileListView
                     }
                     else
                     {
-                        summaryBox.SaveFile(aSaveFileName, RichTextBoxStreamType.PlainText);
+                        // SaveFile の PlainText は Mono では ASCII になるので、既定のエンコードで書く
+                        File.WriteAllText(aSaveFileName, summaryBox.Text, Encoding.Default);
                     }
                     // Reloads the list only when the new file lands in the folder currently shown.
                     if (FolderPath == Path.GetDirectoryName(aSaveFileName))

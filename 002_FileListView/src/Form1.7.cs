@@ -54,6 +54,17 @@ namespace FileListView
                     else
                     {
                         this.aViewBitmap = new Bitmap(this.imageStream);
+                        // libgdiplus はストリームから読んだ画像に Exif を付けないので、ファイルから写す
+                        if (this.aViewBitmap.PropertyItems.Length == 0)
+                        {
+                            using (Image original = Image.FromFile(file))
+                            {
+                                foreach (PropertyItem property in original.PropertyItems)
+                                {
+                                    this.aViewBitmap.SetPropertyItem(property);
+                                }
+                            }
+                        }
                         this.SetImageProperty(this.aViewBitmap);
                     }
                     this.thumbBox.Invalidate();
