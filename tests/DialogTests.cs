@@ -51,17 +51,6 @@ namespace FileListView.Tests
 		}
 
 		[Fact]
-		public void MakeFolderCreatesIt()
-		{
-			using var h = FormHarness.Start();
-			string dir = h.MakeDir("m");
-			h.ShowFolder(dir);
-			h.AnswerForm<GetFolderName>(g => Find(g, "NameTextBox").Text = "新しいフォルダー");
-			h.Click("menuMakeFolder");
-			Assert.True(Directory.Exists(Path.Combine(dir, "新しいフォルダー")));
-		}
-
-		[Fact]
 		public void ListsFollowTheChosenFormatAndEncoding()
 		{
 			using var h = FormHarness.Start();

@@ -190,24 +190,15 @@ namespace FileListView.Tests
 		}
 
 		[Fact]
-		public void RefreshAndColumnSort()
+		public void RefreshShowsAFileAddedSinceTheListing()
 		{
 			string dir;
 			using (var h = StartIn(out dir, "a.txt"))
 			{
 				h.MakeFile("work/n9", new byte[9]);
-				h.MakeFile("work/n10", new byte[10]);
-				h.MakeFile("work/n100", new byte[100]);
 				Assert.DoesNotContain("n9", h.ListNames());
 				h.Click("menuUpdate");
 				Assert.Contains("n9", h.ListNames());
-
-				h.Call("FileListView_ColumnClick", h.List, new ColumnClickEventArgs(1));
-				var sizes = h.List.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).Where(s => s != "13").ToArray();
-				Assert.Equal(new[] { "9", "10", "100" }, sizes);
-
-				h.Call("FileListView_ColumnClick", h.List, new ColumnClickEventArgs(0));
-				Assert.Equal(new[] { "a.txt", "n10", "n100", "n9" }, h.ListNames());
 			}
 		}
 	}

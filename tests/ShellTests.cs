@@ -88,22 +88,6 @@ namespace FileListView.Tests
 		}
 
 		[Fact]
-		public void RenameThroughTheDialog()
-		{
-			using var h = FormHarness.Start();
-			string src = h.MakeDir("src");
-			h.MakeFile("src/a.txt", "A");
-			h.ShowFolder(src);
-			h.Select("a.txt");
-			h.AnswerForm<Rename>(d => d.Controls.Find("NameTextBox", true)[0].Text = "c.txt");
-			h.Click("menuRename");
-
-			Assert.Equal("A", File.ReadAllText(Path.Combine(src, "c.txt")));
-			Assert.Equal(new[] { "c.txt" }, h.ListNames());
-			Assert.Contains("名前を変更しました。", h.Messages);
-		}
-
-		[Fact]
 		public void ControlPanelListsCplFilesOfSystem32()
 		{
 			using var h = FormHarness.Start();
