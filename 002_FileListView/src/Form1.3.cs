@@ -24,6 +24,10 @@ namespace FileListView
     /// </summary>
     public partial class Form1 : Form
     {
+        // LOCK_EX | LOCK_NB (6) で取れなければ他のプロセスが起動中
+        [DllImport("libc")]
+        private static extern int flock(int fd, int operation);
+
         /// <summary>メインメソッド</summary>
         /// <param name="argv">引数配列</param>
         [STAThread]
@@ -38,10 +42,17 @@ namespace FileListView
             // 多重起動チェック
             Mutex formMutex = new Mutex(false, Application.ProductName);
 
+            // Mono の名前付き Mutex はプロセスをまたがないので、Unix ではロックファイルも flock で押さえる
+            FileStream lockFile = null;
+            if (Path.DirectorySeparatorChar == '/')
+            {
+                lockFile = new FileStream(Path.Combine(Path.GetTempPath(), Application.ProductName + "-" + Environment.UserName + ".lock"), FileMode.OpenOrCreate);
+            }
+
             // A zero timeout means a second instance fails at once instead of waiting. The mutex
             // is named after the product, so it is shared across sessions on the same desktop only
             // through that name.
-            if (formMutex.WaitOne(0, false))
+            if (formMutex.WaitOne(0, false) && (lockFile == null || flock((int)lockFile.SafeFileHandle.DangerousGetHandle(), 6) == 0))
             {
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
