@@ -309,6 +309,15 @@ namespace FileListView.Tests
 		{
 			Enqueue(f => Owner(f) is FileDialog, f =>
 			{
+				// Mono の FileDialog はサムネイル作成スレッドがロックを持ったまま Invoke するので、
+				// 閉じる前に別スレッドで止めておく（UI スレッドで止めると互いに待って止まる）
+				object view = typeof(FileDialog).GetField("mwfFileView", All).GetValue(Owner(f));
+				object creator = view.GetType().GetField("thumbCreator", All).GetValue(view);
+				if (creator != null)
+				{
+					var stop = System.Threading.Tasks.Task.Run(() => creator.GetType().GetMethod("Stop", All).Invoke(creator, null));
+					while (!stop.IsCompleted) Pump(1);
+				}
 				// ファイル名欄に入れて「保存」「開く」ボタンを押す
 				((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", All).GetValue(Owner(f))).Text = path;
 				((Button)typeof(FileDialog).GetField("openSaveButton", All).GetValue(Owner(f))).PerformClick();
