@@ -53,10 +53,8 @@ namespace MyLib.Win32
 					if(lpFileOp.wFunc == FOFunc.FO_DELETE) {
 						if((lpFileOp.fFlags & FOFlags.FOF_ALLOWUNDO) != 0)
 							RecycleBin.Put(src);
-						else if(Directory.Exists(src))
-							Directory.Delete(src, true);
 						else
-							File.Delete(src);
+							Delete(src);
 						continue;
 					}
 					// 宛先が複数なら i 番目、既存のフォルダーならその中へ
@@ -72,6 +70,14 @@ namespace MyLib.Win32
 			} catch(Exception) {
 				return 2;
 			}
+		}
+
+		static void Delete(string path)
+		{
+			if(Directory.Exists(path))
+				Directory.Delete(path, true);
+			else
+				File.Delete(path);
 		}
 
 		internal static void Move(string src, string dst)
@@ -97,10 +103,7 @@ namespace MyLib.Win32
 		public static int SHEmptyRecycleBin(IntPtr hwnd, string pszRootPath, RecycleFlags dwFlags)
 		{
 			foreach(string p in RecycleBin.Items()) {
-				if(Directory.Exists(p))
-					Directory.Delete(p, true);
-				else
-					File.Delete(p);
+				Delete(p);
 				File.Delete(RecycleBin.InfoPath(p));
 			}
 			return 0;
