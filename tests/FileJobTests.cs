@@ -105,7 +105,7 @@ namespace FileListView.Tests
 			using (var h = StartIn(out dir, "Doc.txt"))
 			{
 				h.Select("Doc.txt");
-				string full = dir + "\\Doc.txt";
+				string full = dir + "/Doc.txt";
 				var cases = new[]
 				{
 					new { Radio = "FullPathRadio", Boxes = new string[0], Text = full },

@@ -103,6 +103,29 @@ namespace FileListView.Tests
 			Assert.Equal(32, new Icon(all, 32, 32).Width);
 		}
 
+		[Fact]
+		public void MetafileIsConvertedToPng()
+		{
+			using var h = FormHarness.Start();
+			// EMR_HEADER（40x30 ピクセル、1024x768 ピクセル = 320x240 mm の画面）、黒いブラシ、
+			// (5,5)-(35,25) の四角形（EMR_POLYGON16）、EMR_EOF
+			int[] records = { 1, 88, 0, 0, 39, 29, 0, 0, 1249, 936, 0x464D4520, 0x10000, 164, 4, 1, 0, 0, 0, 1024, 768, 320, 240,
+				37, 12, unchecked((int)0x80000004), 86, 44, 0, 0, 40, 30, 4, 5 | 5 << 16, 35 | 5 << 16, 35 | 25 << 16, 5 | 25 << 16, 14, 20, 0, 16, 20 };
+			h.MakeFile("e.emf", records.SelectMany(U32).ToArray());
+			h.ShowFolder(h.Home);
+			h.Select("e.emf");
+			Size size = h.Get<Metafile>("myMetafile").Size;
+
+			string png = Path.Combine(h.Home, "out.png");
+			h.AnswerFile(png);
+			h.Click("ImageConvertMenu");
+			Assert.Empty(h.Messages);
+			using var img = new Bitmap(png);
+			Assert.Equal(ImageFormat.Png.Guid, img.RawFormat.Guid);
+			Assert.Equal(size, img.Size);
+			Assert.Equal(Color.Black.ToArgb(), img.GetPixel(20, 15).ToArgb());
+		}
+
 		/// <summary>画像情報表示を開いて一覧を読む。more は開いたダイアログの上で後から実行する
 		/// （Mono のタイマーは Tick 中に再入しないので、入れ子のダイアログはその後で答える）</summary>
 		static Dictionary<string, string> ShowExif(FormHarness h, Action<ExifInformation> more = null)

@@ -47,6 +47,24 @@ namespace FileListView.Tests
 		}
 
 		[Fact]
+		public void UnreadableImageShowsNothingAndTheNextOneIsDrawn()
+		{
+			using var h = FormHarness.Start();
+			h.MakeFile("bad.jpg", "not an image");
+			MakeImage(h, "a.png", 10, 10, ImageFormat.Png);
+			h.ShowFolder(h.Home);
+
+			h.Select("bad.jpg");
+			Assert.Null(h.Get<Bitmap>("aViewBitmap"));
+			h.Select("a.png");
+			Assert.Empty(h.Messages);
+			using (Bitmap drawn = Paint(h))
+			{
+				Assert.Equal(Color.Blue.ToArgb(), drawn.GetPixel(drawn.Width / 2, drawn.Height / 2).ToArgb());
+			}
+		}
+
+		[Fact]
 		public void EpsShowsItsTiffPreview()
 		{
 			using var h = FormHarness.Start();

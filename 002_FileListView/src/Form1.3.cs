@@ -737,7 +737,7 @@ namespace FileListView
                 return;
             }
 
-            if (MessageBox.Show("削除してもiよろしいですか？", "", MessageBoxButtons.YesNo) == DialogResult.No)
+            if (MessageBox.Show("削除してもよろしいですか？", "", MessageBoxButtons.YesNo) == DialogResult.No)
             {
                 return;
             }

@@ -399,7 +399,7 @@ namespace FileListView
             }
 
             // 削除してよいか問いあわせる
-            DialogResult msg = MessageBox.Show("削除してもiよろしいですか？", "", MessageBoxButtons.YesNo);
+            DialogResult msg = MessageBox.Show("削除してもよろしいですか？", "", MessageBoxButtons.YesNo);
                     
             // Only an explicit No cancels the deletion.
             if (msg == DialogResult.No)

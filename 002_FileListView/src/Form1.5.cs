@@ -1092,7 +1092,7 @@ namespace FileListView
                             try
                             {
                                 // Vista,Win7対応
-                                Bitmap aBitmap = new Bitmap(myMetafile.GetThumbnailImage(256, 256, new Image.GetThumbnailImageAbort(() => false), IntPtr.Zero));
+                                Bitmap aBitmap = new Bitmap(myMetafile, 256, 256);
 
                                 Bitmap iBitmap = new Bitmap(256, 256, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
                                 Graphics g = Graphics.FromImage(iBitmap);
@@ -1153,7 +1153,18 @@ namespace FileListView
                         {
                             try
                             {
-                                myMetafile.Save(saveFileDialog.FileName, aFormat);
+                                if (aFormat == ImageFormat.Wmf || aFormat == ImageFormat.Emf)
+                                {
+                                    myMetafile.Save(saveFileDialog.FileName, aFormat);
+                                }
+                                else
+                                {
+                                    // ラスター形式へはメタファイルをビットマップに描いてから保存する
+                                    using (Bitmap aBitmap = new Bitmap(myMetafile))
+                                    {
+                                        aBitmap.Save(saveFileDialog.FileName, aFormat);
+                                    }
+                                }
                             }
                             catch (Exception ex1)
                             {

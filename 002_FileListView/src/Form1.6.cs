@@ -505,8 +505,8 @@ namespace FileListView {
 		/// パスのコピーを表示する
 		/// </summary>
 		private void	menuPathCopy_Click(object sender, System.EventArgs e) {
-			// TrimEnd leaves exactly one separator: "C:\" becomes "C:\a.txt".
-			PathCopyDialog pcd = new PathCopyDialog(FolderPath.TrimEnd(new char[]{'\\'}) + @"\" + this.FileListView.SelectedItems[0].Text);
+			// Combine adds a separator only where none is: "C:\" becomes "C:\a.txt".
+			PathCopyDialog pcd = new PathCopyDialog(Path.Combine(FolderPath, this.FileListView.SelectedItems[0].Text));
 			pcd.ShowDialog();
 		}
 

@@ -128,6 +128,7 @@ namespace FileListView
             {
                 // 読めないファイルは何も表示しない
                 Debug.WriteLine(ex.Message);
+                this.ControlClear(false);
             }
         }
 
