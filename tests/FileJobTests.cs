@@ -159,7 +159,7 @@ namespace FileListView.Tests
 				string m = h.MakeFile("src/m.txt", "m");
 				string same = h.MakeFile("src/same.txt", "new");
 
-				Drop(h, 8, c);                 // Ctrl: コピー
+				Drop(h, 1, c);                 // 左ボタンだけ: コピー
 				Drop(h, 4, m);                 // Shift: 移動
 				Assert.True(File.Exists(c));
 				Assert.False(File.Exists(m));
@@ -169,6 +169,11 @@ namespace FileListView.Tests
 				h.AnswerMessage(DialogResult.Yes);
 				Drop(h, 8, same);
 				Assert.Equal("既にファイルが存在します。オーバーライトしますか？", h.Messages.Last());
+				Assert.Equal("new", File.ReadAllText(Path.Combine(dir, "same.txt")));
+
+				// 上書きを承諾しても、移動元が消えていれば既存のファイルは残る
+				h.AnswerMessage(DialogResult.Yes);
+				Drop(h, 4, Path.Combine(h.Home, "gone", "same.txt"));
 				Assert.Equal("new", File.ReadAllText(Path.Combine(dir, "same.txt")));
 
 				var box = h.Get<RichTextBox>("summaryBox");
@@ -185,7 +190,8 @@ namespace FileListView.Tests
 			var data = new DataObject(DataFormats.FileDrop, files);
 			var e = new DragEventArgs(data, keyState, 0, 0, DragDropEffects.Copy | DragDropEffects.Move, DragDropEffects.None);
 			h.Call("FileListView_DragEnter", h.List, e);
-			h.Call("FileListView_DragDrop", h.List, e);
+			// ドロップの時点ではマウスボタンは離れている
+			h.Call("FileListView_DragDrop", h.List, new DragEventArgs(data, keyState & ~1, 0, 0, e.AllowedEffect, e.Effect));
 			h.Pump();
 		}
 

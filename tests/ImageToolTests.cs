@@ -24,7 +24,7 @@ namespace FileListView.Tests
 		static byte[] ExifJpeg()
 		{
 			var ifds = new[] {
-				new[] { (270, 2, Ascii("sample")), (274, 3, U16(2)), (315, 2, Ascii("Taro")), (34665, 4, U32(0)), (34853, 4, U32(0)) },
+				new[] { (269, 2, Ascii("say \"hi\"")), (270, 2, Ascii("sample")), (274, 3, U16(2)), (315, 2, Ascii("Taro")), (34665, 4, U32(0)), (34853, 4, U32(0)) },
 				new[] { (33434, 5, Rat(1, 250)), (37380, 10, Rat(-1, 3)), (37510, 7, Encoding.ASCII.GetBytes("ASCII\0\0\0hello")), (41495, 3, U16(8)) },
 				new[] { (2, 5, Rat(35, 1, 41, 1, 225, 10)), (7, 5, Rat(12, 1, 30, 1, 15, 1)) },
 			};
@@ -161,6 +161,7 @@ namespace FileListView.Tests
 			var doc = XDocument.Load(xml);
 			Assert.Equal("1/250 秒", doc.Root.Element("ExposureTime").Value);
 			Assert.Equal(rows.Count, doc.Root.Elements().Count());
+			Assert.Equal("say \"hi\"", doc.Root.Element(XmlConvert.EncodeLocalName("269")).Value);  // 名前のないタグ
 
 			string csv = Path.Combine(h.Home, "exif.csv");
 			FormHarness.SetSetting("ListFormat", 1);
@@ -168,6 +169,7 @@ namespace FileListView.Tests
 			string[] lines = File.ReadAllLines(csv);
 			Assert.Equal("項目名（プロパティID）,値", lines[0]);
 			Assert.Contains("ExposureTime,\"1/250 秒\"", lines);
+			Assert.Contains("269,\"say \"\"hi\"\"\"", lines);
 		}
 
 		[Fact]

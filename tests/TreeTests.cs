@@ -25,13 +25,14 @@ namespace FileListView.Tests
 			string big = h.MakeFile("work/a.txt", "0123456789");
 			h.MakeFile("work/b.txt", "012345678");
 			File.SetAttributes(big, FileAttributes.ReadOnly);
+			using (var huge = File.Create(Path.Combine(dir, "0.bin"))) huge.SetLength(3L << 30);  // 2 GB を超える
 			h.MakeFile("other/c.txt", "c");
 
 			h.ShowFolder(Path.Combine(h.Home, "other"));
 			Assert.Equal(new[] { "c.txt" }, h.ListNames());
 			h.ShowFolder(dir);
 			Assert.Equal("ファイル一覧（" + dir + "）", h.Get<TextBox>("FileHeadTextBox").Text);
-			Assert.Equal(new[] { "a.txt", "b.txt" }, h.ListNames().OrderBy(n => n));
+			Assert.Equal(new[] { "0.bin", "a.txt", "b.txt" }, h.ListNames().OrderBy(n => n));
 
 			ListViewItem a = h.List.Items.Cast<ListViewItem>().First(i => i.Text == "a.txt");
 			Assert.Equal(12, a.SubItems.Count);
@@ -41,9 +42,9 @@ namespace FileListView.Tests
 
 			// サイズは数値で比べる（"10" > "9"）
 			h.Call("FileListView_ColumnClick", null, new ColumnClickEventArgs(1));
-			Assert.Equal(new[] { "b.txt", "a.txt" }, h.ListNames());
+			Assert.Equal(new[] { "b.txt", "a.txt", "0.bin" }, h.ListNames());
 			h.Call("FileListView_ColumnClick", null, new ColumnClickEventArgs(0));
-			Assert.Equal(new[] { "a.txt", "b.txt" }, h.ListNames());
+			Assert.Equal(new[] { "0.bin", "a.txt", "b.txt" }, h.ListNames());
 		}
 
 		[Fact]

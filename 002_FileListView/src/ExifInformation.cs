@@ -810,9 +810,8 @@ namespace FileListView
                                         case 24:
                                             temp = "ISO スタジオ　タングステン";
                                             break;
-                                        // Value 255 shows the same text as 24 in this table.
                                         case 255:
-                                            temp = "ISO スタジオ　タングステン";
+                                            temp = "その他の光源";
                                             break;
                                         default:
                                             temp = "その他の光源";
@@ -1427,9 +1426,8 @@ namespace FileListView
                             lvitem.SubItems.Add(temp);
                             break;
                         case 6:
-                            // Reads only byte 0 as unsigned 0-255, so a negative SBYTE value such
-                            // as 0xFF shows as 255.
-                            lvitem.SubItems.Add(Convert.ToInt16(item.Value[0]).ToString());
+                            // Reads only byte 0, as a signed value (0xFF shows as -1).
+                            lvitem.SubItems.Add(Convert.ToInt16((sbyte)item.Value[0]).ToString());
                             break;
                         case 7:
                             switch (item.Id)
@@ -1662,13 +1660,12 @@ namespace FileListView
                         {
                             ListViewItem lit = ExifListView.Items[i];
 
-                            // The row label becomes the element name, so labels containing spaces
-                            // or starting with a digit, such as "Exif IFD位置" or a numeric tag id,
-                            // make WriteElementString throw. The catch shows the message, and the
-                            // file is left partly written.
+                            // The row label becomes the element name; labels with spaces or a
+                            // leading digit, such as "Exif IFD位置" or a numeric tag id, are encoded
+                            // as XML names.
                             string tagname = lit.Text;
                             string contents = lit.SubItems[1].Text;
-                            writer.WriteElementString(tagname, contents);
+                            writer.WriteElementString(XmlConvert.EncodeLocalName(tagname), contents);
                         }
                         writer.WriteEndElement();
                         writer.WriteEndDocument();
@@ -1708,13 +1705,12 @@ namespace FileListView
                                 if (j == 0)
                                 {
                                     // NULs are removed from the name column only. The value column
-                                    // is quoted but inner quotes are not doubled, so a value
-                                    // holding '"' or a line break breaks the CSV layout.
+                                    // is quoted, with inner quotes doubled.
                                     body.Append(lit.SubItems[j].Text.Replace("\0", "") + ",");
                                 }
                                 else
                                 {
-                                    body.Append("\"" + lit.SubItems[j].Text + "\",");
+                                    body.Append("\"" + lit.SubItems[j].Text.Replace("\"", "\"\"") + "\",");
                                 }
                             }
                             if (i == 0)
@@ -1738,8 +1734,11 @@ namespace FileListView
         private void JpegSaveButton_Click(object sender, System.EventArgs e)
         {
             //ChangePropertyDialogに編集するための画像とその他の情報を送ります。
-            ChangePropertyDialog cpd = new ChangePropertyDialog((Bitmap)bmp.Clone(), sourcepath, commentEncoding);
-            cpd.ShowDialog();
+            using (Bitmap clone = (Bitmap)bmp.Clone())
+            using (ChangePropertyDialog cpd = new ChangePropertyDialog(clone, sourcepath, commentEncoding))
+            {
+                cpd.ShowDialog();
+            }
         }
 
         /// <summary>

@@ -1058,18 +1058,17 @@ namespace FileListView
                         {
                             try
                             {
-                                // The existing target is deleted first, so the following Move does
-                                // not fail because the file already exists. If the Move or Copy
-                                // then fails, the old file is already gone.
-                                File.Delete(targetPath);
-
-                                // The move-or-copy choice reads KeyState as it is at drop time,
-                                // using the same mapping as DragEnter.
-                                if ((e.KeyState & 4) > 0 || e.KeyState == 0)
+                                // The existing target is overwritten by the copy, and a move
+                                // deletes the source only after the copy succeeded, so a failure
+                                // leaves the old file in place.
+                                // The move-or-copy choice follows the effect DragEnter set, since
+                                // the mouse button is already released at drop time.
+                                if (e.Effect == DragDropEffects.Move)
                                 {
-                                    File.Move(fileName, targetPath);
+                                    File.Copy(fileName, targetPath, true);
+                                    File.Delete(fileName);
                                 }
-                                else if (e.KeyState == 1 || (e.KeyState & 8) > 0)
+                                else if (e.Effect == DragDropEffects.Copy)
                                 {
                                     File.Copy(fileName, targetPath, true);
                                 }
@@ -1084,11 +1083,11 @@ namespace FileListView
                     {
                         try
                         {
-                            if ((e.KeyState & 4) > 0 || e.KeyState == 0)
+                            if (e.Effect == DragDropEffects.Move)
                             {
                                 File.Move(fileName, targetPath);
                             }
-                            else if (e.KeyState == 1 || (e.KeyState & 8) > 0)
+                            else if (e.Effect == DragDropEffects.Copy)
                             {
                                 File.Copy(fileName, targetPath, true);
                             }

@@ -901,9 +901,9 @@ namespace FileListView
                 fileop.hwnd = this.Handle;
                 fileop.wFunc = FOFunc.FO_RENAME;  // 変更
                 fileop.fFlags = FOFlags.FOF_ALLOWUNDO;  // 元に戻す機能を有効にする
-                // The source path needs the double null that ends the shell's path list.
+                // Both paths need the double null that ends the shell's path list.
                 fileop.pFrom = shell_old_path + '\0' + '\0';
-                fileop.pTo = shell_new_path;
+                fileop.pTo = shell_new_path + '\0' + '\0';
                 fileop.lpszProgressTitle = "名前の変更";
                 try
                 {

@@ -124,7 +124,8 @@ namespace FileListView
         /// Reads the preview embedded in a binary EPS file. Returns true only when the signature,
         /// the PostScript header line and a four-number BoundingBox are all found and one of the
         /// two offsets is non-zero. On false, data stays null and width, height and type stay -1.
-        /// Open or read failures are not caught here and reach the caller.
+        /// Open or read failures are not caught here and reach the caller. The file is closed
+        /// either way.
         /// </summary>
         private bool GetEPSThumData(
             string aPath, out byte[] data, out int width, out int height, out int type)
@@ -134,7 +135,7 @@ namespace FileListView
             height = -1;
             type = -1;
 
-            Stream aInStream = new FileStream(
+            using Stream aInStream = new FileStream(
                                   aPath, FileMode.Open, FileAccess.Read, FileShare.Read);
             BinaryReader aReader = new BinaryReader(aInStream);
 
@@ -404,7 +405,7 @@ namespace FileListView
         {
             bool bRet;
             DirectoryInfo aDirectoryInfo = new DirectoryInfo(sFolderPath);
-            if (aDirectoryInfo.Attributes == FileAttributes.System)
+            if ((aDirectoryInfo.Attributes & FileAttributes.System) != 0)
             {
                 return false;
             }
@@ -423,7 +424,7 @@ namespace FileListView
             FileInfo[] aC_FileInfo = aDirectoryInfo.GetFiles();
             foreach (FileInfo s_FileInfo in aC_FileInfo)
             {
-                if (s_FileInfo.Attributes == FileAttributes.System)
+                if ((s_FileInfo.Attributes & FileAttributes.System) != 0)
                 {
                     return false;
                 }
@@ -863,8 +864,8 @@ namespace FileListView
         /// </summary>
         private System.Drawing.Icon MakeIcon(Image img, int size, bool keepAspectRatio)
         {
-            Bitmap square = new Bitmap(size, size);
-            Graphics g = Graphics.FromImage(square);
+            using Bitmap square = new Bitmap(size, size);
+            using Graphics g = Graphics.FromImage(square);
             int x, y, w, h;
             if (!keepAspectRatio || img.Height == img.Width)
             {
@@ -892,8 +893,12 @@ namespace FileListView
             g.InterpolationMode = InterpolationMode.HighQualityBicubic;
             g.DrawImage(img, x, y, w, h);
             g.Flush();
-            // GetHicon creates an icon handle that FromHandle does not take ownership of.
-            return Icon.FromHandle(square.GetHicon());
+            // GetHicon creates an icon handle that FromHandle does not take ownership of, so a
+            // copy is returned and the handle destroyed.
+            IntPtr hIcon = square.GetHicon();
+            Icon icon = (Icon)Icon.FromHandle(hIcon).Clone();
+            DestroyIcon(hIcon);
+            return icon;
         }
 
 
@@ -953,8 +958,8 @@ namespace FileListView
                             try
                             {
                                 // Vista,Win7対応
-                                Bitmap aBitmap = new Bitmap(256, 256, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-                                Graphics g = Graphics.FromImage(aBitmap);
+                                using Bitmap aBitmap = new Bitmap(256, 256, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+                                using Graphics g = Graphics.FromImage(aBitmap);
                                 g.InterpolationMode = InterpolationMode.HighQualityBicubic;
                                 g.DrawImage(aViewBitmap, 0, 0, 256, 256);
                                 MultiIcon mi = new MultiIcon();
@@ -985,9 +990,7 @@ namespace FileListView
                             }
                             catch (Exception ex)
                             {
-                                // Icon failures only go to the debug output, so the user sees no
-                                // error.
-                                System.Diagnostics.Debug.WriteLine(ex.Message);
+                                MessageBox.Show(ex.Message);
                             }
                         }
                         else if (aFormat == ImageFormat.Icon)
@@ -1092,10 +1095,10 @@ namespace FileListView
                             try
                             {
                                 // Vista,Win7対応
-                                Bitmap aBitmap = new Bitmap(myMetafile, 256, 256);
+                                using Bitmap aBitmap = new Bitmap(myMetafile, 256, 256);
 
-                                Bitmap iBitmap = new Bitmap(256, 256, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-                                Graphics g = Graphics.FromImage(iBitmap);
+                                using Bitmap iBitmap = new Bitmap(256, 256, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+                                using Graphics g = Graphics.FromImage(iBitmap);
                                 g.InterpolationMode = InterpolationMode.HighQualityBicubic;
                                 g.DrawImage(aBitmap, 0, 0, 256, 256);
                                 MultiIcon mi = new MultiIcon();
@@ -1125,7 +1128,7 @@ namespace FileListView
                             }
                             catch (Exception ex)
                             {
-                                System.Diagnostics.Debug.WriteLine(ex.Message);
+                                MessageBox.Show(ex.Message);
                             }
                         }
                         else if (aFormat == ImageFormat.Icon)

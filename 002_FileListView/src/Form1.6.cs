@@ -48,18 +48,25 @@ namespace FileListView {
 					return;
 				}
                 // When checked, the data carries both a file-drop list and the bitmap, and only
-                // copying is offered. Otherwise it carries only the bitmap.
+                // copying is offered. Otherwise it carries only the bitmap. The loaded image is
+                // released once the drag ends.
                 if (menuImageBitmapDrag.Checked == true)
                 {
                     string[] fiels = new string[] { file };
                     System.Windows.Forms.DataObject data = new System.Windows.Forms.DataObject(DataFormats.FileDrop, fiels);
-                    data.SetData(DataFormats.Bitmap, System.Drawing.Image.FromFile(Path.GetFullPath(fiels[0])));
-                    this.thumbBox.DoDragDrop(data, DragDropEffects.Copy);
+                    using (System.Drawing.Image image = System.Drawing.Image.FromFile(Path.GetFullPath(fiels[0])))
+                    {
+                        data.SetData(DataFormats.Bitmap, image);
+                        this.thumbBox.DoDragDrop(data, DragDropEffects.Copy);
+                    }
                 }
                 else
                 {
-                    System.Windows.Forms.DataObject data = new System.Windows.Forms.DataObject(DataFormats.Bitmap, System.Drawing.Image.FromFile(Path.GetFullPath(file)));
-                    this.thumbBox.DoDragDrop(data, DragDropEffects.Copy | DragDropEffects.Move | DragDropEffects.Link | DragDropEffects.Scroll);
+                    using (System.Drawing.Image image = System.Drawing.Image.FromFile(Path.GetFullPath(file)))
+                    {
+                        System.Windows.Forms.DataObject data = new System.Windows.Forms.DataObject(DataFormats.Bitmap, image);
+                        this.thumbBox.DoDragDrop(data, DragDropEffects.Copy | DragDropEffects.Move | DragDropEffects.Link | DragDropEffects.Scroll);
+                    }
                 }
 			}
 		}
@@ -705,6 +712,7 @@ namespace FileListView {
 	        else {
 	            rk.SetValue( "ADDRESS", ServerAddressText.Text );
 	        }
+	        rk.Close();
 	    }
 
 	    private void button2_Click(object sender, System.EventArgs e) {

@@ -26,10 +26,10 @@ namespace FileListView {
 			if(col == 1) {
 				//元のファイルサイズを数値として比較するときはこちらを使用します
 				try {
-					// Text that is not an Int32 makes Convert throw. The catch then reports the
+					// Text that is not an Int64 makes Convert throw. The catch then reports the
 					// two items as equal.
-					int fs1 = Convert.ToInt32(((ListViewItem)x).SubItems[col].Text);
-					int fs2 = Convert.ToInt32(((ListViewItem)y).SubItems[col].Text);
+					long fs1 = Convert.ToInt64(((ListViewItem)x).SubItems[col].Text);
+					long fs2 = Convert.ToInt64(((ListViewItem)y).SubItems[col].Text);
 					if(fs1.CompareTo(fs2) == 0){
 						return string.Compare(((ListViewItem) x).SubItems[0].Text,
 							  ((ListViewItem) y).SubItems[0].Text);
