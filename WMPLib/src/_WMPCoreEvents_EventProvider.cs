@@ -6,7 +6,6 @@ namespace WMPLib
     using System.Threading;
     using System.Runtime.InteropServices;
 
-    using WMPLib;
     using ComTypes = System.Runtime.InteropServices.ComTypes;
     
     [TypeLibType(TypeLibTypeFlags.FHidden)]
@@ -34,7 +33,7 @@ namespace WMPLib
             m_ConnectionPointContainer.FindConnectionPoint(ref tmp, out pCPoint);
             // Assigned only after the lookup returns. A failed lookup therefore leaves the null
             // that makes the next add try again.
-            m_ConnectionPoint = (ComTypes.IConnectionPoint)pCPoint;
+            m_ConnectionPoint = pCPoint;
             // A fresh list on every open. Helpers from before a release were dropped with the old
             // list and their connections were already ended.
             m_aEventSinkHelpers = new ArrayList();
