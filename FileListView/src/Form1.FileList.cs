@@ -461,7 +461,7 @@ namespace FileListView
                         lsvItem.SubItems.Add(fileInfo.CreationTime.ToShortDateString());
 
                         attributes = fileInfo.Attributes;
-                        if ((((int)attributes) & (int)FileAttributes.System) == (int)FileAttributes.System)
+                        if ((attributes & FileAttributes.System) == FileAttributes.System)
                         {
                             lsvItem.SubItems.Add("*");
                         }
@@ -470,7 +470,7 @@ namespace FileListView
                             lsvItem.SubItems.Add("");
                         }
 
-                        if ((((int)attributes) & (int)FileAttributes.Hidden) == (int)FileAttributes.Hidden)
+                        if ((attributes & FileAttributes.Hidden) == FileAttributes.Hidden)
                         {
                             lsvItem.SubItems.Add("*");
                         }
@@ -479,7 +479,7 @@ namespace FileListView
                             lsvItem.SubItems.Add("");
                         }
 
-                        if ((((int)attributes) & (int)FileAttributes.ReadOnly) == (int)FileAttributes.ReadOnly)
+                        if ((attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
                         {
                             lsvItem.SubItems.Add("*");
                         }
@@ -488,7 +488,7 @@ namespace FileListView
                             lsvItem.SubItems.Add("");
                         }
 
-                        if ((((int)attributes) & (int)FileAttributes.Archive) == (int)FileAttributes.Archive)
+                        if ((attributes & FileAttributes.Archive) == FileAttributes.Archive)
                         {
                             lsvItem.SubItems.Add("*");
                         }
@@ -497,7 +497,7 @@ namespace FileListView
                             lsvItem.SubItems.Add("");
                         }
 
-                        if ((((int)attributes) & (int)FileAttributes.Compressed) == (int)FileAttributes.Compressed)
+                        if ((attributes & FileAttributes.Compressed) == FileAttributes.Compressed)
                         {
                             lsvItem.SubItems.Add("*");
                         }
@@ -506,7 +506,7 @@ namespace FileListView
                             lsvItem.SubItems.Add("");
                         }
 
-                        if ((((int)attributes) & (int)FileAttributes.Encrypted) == (int)FileAttributes.Encrypted)
+                        if ((attributes & FileAttributes.Encrypted) == FileAttributes.Encrypted)
                         {
                             lsvItem.SubItems.Add("*");
                         }
@@ -515,7 +515,7 @@ namespace FileListView
                             lsvItem.SubItems.Add("");
                         }
 
-                        if ((((int)attributes) & (int)FileAttributes.SparseFile) == (int)FileAttributes.SparseFile)
+                        if ((attributes & FileAttributes.SparseFile) == FileAttributes.SparseFile)
                         {
                             lsvItem.SubItems.Add("*");
                         }
@@ -878,12 +878,12 @@ namespace FileListView
 
             // ファイルパスの取得
             string fName = item.GetPath();
-            string scrcPath = targetNode.FullPath;
+            string selectedFullPath = targetNode.FullPath;
 
             // トップにある整理した表示用ツリーを取得
             topNode = FolderTreeView.ActiveTreeView.TopNode;
             string topPath = ((ShellItem)topNode.Tag).GetPath(); // トップノードの補正
-            string topbunpath = topNode.FullPath;
+            string topFullPath = topNode.FullPath;
 
             // ほんとは現在メニュー選択したドライブのルートのみを取得する方が理想だが・・
             rootNode = FolderTreeView.ActiveTreeView.Nodes[0];
@@ -893,8 +893,8 @@ namespace FileListView
             rootNode.Expand();
 
             // 再検索
-            TreeNode returnNode = SerachFindNodeByFullpath(rootNode, scrcPath, string.Empty);
-            TreeNode returnNode2 = SerachFindNodeByFullpath(rootNode, topbunpath, string.Empty);
+            TreeNode returnNode = SerachFindNodeByFullpath(rootNode, selectedFullPath, string.Empty);
+            TreeNode returnNode2 = SerachFindNodeByFullpath(rootNode, topFullPath, string.Empty);
 
             // 最初に表示していたノードをフォーカス位置に
             FolderTreeView.ActiveTreeView.SelectedNode = returnNode;
@@ -1039,7 +1039,7 @@ namespace FileListView
                 foreach (string fileName in (string[])e.Data.GetData(DataFormats.FileDrop))
                 {
                     string srcFolderPath = Path.GetDirectoryName(fileName);
-                    string Filename = Path.GetFileName(fileName);
+                    string aFileName = Path.GetFileName(fileName);
                     string dstFolderPath = FolderPath.TrimEnd('\\');
 
                     // The drop returns for all remaining items as soon as one item comes from the
@@ -1049,7 +1049,7 @@ namespace FileListView
                         return;
                     }
 
-                    string targetPath = FolderPath.TrimEnd('\\') + "\\" + Filename;
+                    string targetPath = FolderPath.TrimEnd('\\') + "\\" + aFileName;
 
                     if (File.Exists(targetPath))
                     {

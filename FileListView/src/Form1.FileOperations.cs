@@ -575,11 +575,11 @@ namespace FileListView
 				ZipName = fbd.SelectedPath + '\\' + this.FileListView.FocusedItem.Text;
 
                 // 末尾の3文字の拡張子を取り除く
-                int id = ZipName.LastIndexOf(".");
+                int dotIndex = ZipName.LastIndexOf(".");
                 // Only an extension of exactly three letters is removed. For example, "report.txt"
-                // becomes "report.zip", but "photo.jpeg" becomes "photo.jpeg.zip". The check id >
+                // becomes "report.zip", but "photo.jpeg" becomes "photo.jpeg.zip". The check dotIndex >
                 // 0 leaves a name that starts with a dot unchanged.
-                if (id > 0 && id == ZipName.Length - 4)
+                if (dotIndex > 0 && dotIndex == ZipName.Length - 4)
                 {
                     ZipName = ZipName.Substring(0, ZipName.Length - 4);
                 }
@@ -761,7 +761,7 @@ namespace FileListView
 			linkObj.WindowStyle = 1;
 			linkObj.Hotkey = "CTRL+SHIFT+F";
 			// ", 0" picks the first icon inside the target file itself.
-			linkObj.IconLocation = @shell_path + ", 0";
+			linkObj.IconLocation = shell_path + ", 0";
 			linkObj.Description = this.FileListView.FocusedItem.Text + "へのショートカット";
 			// The working directory is the desktop, not the folder the target is in.
 			linkObj.WorkingDirectory = desktop_path;

@@ -342,9 +342,9 @@ namespace FileListView {
 				// reselected by its tree path, falling back to the root if it is not found.
 				FolderTreeView.ActiveTreeView.Nodes[0].Collapse();
 				FolderTreeView.ActiveTreeView.Nodes[0].Expand();
-				TreeNode bnode = SerachFindNodeByFullpath(FolderTreeView.ActiveTreeView.Nodes[0], nextNodeFullPath, "");
-				this.FolderTreeView.ActiveTreeView.SelectedNode = bnode;
-				this.FolderTreeView.ActiveTreeView.TopNode = bnode;
+				TreeNode foundNode = SerachFindNodeByFullpath(FolderTreeView.ActiveTreeView.Nodes[0], nextNodeFullPath, "");
+				this.FolderTreeView.ActiveTreeView.SelectedNode = foundNode;
+				this.FolderTreeView.ActiveTreeView.TopNode = foundNode;
 				fileView(nextNodePath);
 			}
 		}
@@ -559,7 +559,7 @@ namespace FileListView {
 				startInfo.WorkingDirectory		= folderPath;
 				startInfo.UseShellExecute		= true;
 				try {
-					Process p = Process.Start(startInfo);
+					Process.Start(startInfo);
 				} catch (Exception ex) {
 					MessageBox.Show(ex.Message);
 					return;
@@ -703,9 +703,8 @@ namespace FileListView {
 	    #region イベント処理
 	    private void button1_Click(object sender, System.EventArgs e) {
 	        RegistryKey rk;
-	        string s = @"Software\FileListView\Define";
 	        // CreateSubKey opens the key, or creates it if it is missing.
-	        rk = Registry.CurrentUser.CreateSubKey(s);
+	        rk = Registry.CurrentUser.CreateSubKey(@"Software\FileListView\Define");
 	        if(which == 0) {
 	            rk.SetValue( "SERVER",  ServerAddressText.Text );
 	        }

@@ -151,12 +151,12 @@ namespace FileListView
             aReader.ReadInt32();
             aReader.ReadInt32();
 
-            // A and C are byte positions in the file, and B and D are the byte counts read from
-            // them. A with B is tried first (type 1), then C with D (type 0).
-            Int32 A = aReader.ReadInt32();
-            Int32 B = aReader.ReadInt32();
-            Int32 C = aReader.ReadInt32();
-            Int32 D = aReader.ReadInt32();
+            // The offsets are byte positions in the file, and the lengths are the byte counts read
+            // from them. The WMF pair is tried first (type 1), then the TIFF pair (type 0).
+            Int32 wmfOffset = aReader.ReadInt32();
+            Int32 wmfLength = aReader.ReadInt32();
+            Int32 tiffOffset = aReader.ReadInt32();
+            Int32 tiffLength = aReader.ReadInt32();
 
             // Skips a two-byte field so the reader lands on the PostScript text. Only the next
             // 1000 bytes are scanned for header lines, so a BoundingBox line further on is not
@@ -278,23 +278,23 @@ namespace FileListView
             width = X_Right - X_Left;
             height = Y_Bottom - Y_Top;
 
-            if (A != 0)
+            if (wmfOffset != 0)
             {
                 type = 1;
                 // Seeks the underlying stream directly. BinaryReader holds no read-ahead buffer
                 // that would need clearing first.
-                aInStream.Position = A;
+                aInStream.Position = wmfOffset;
                 // ReadBytes returns fewer bytes than requested if the file ends early. It throws
                 // if the count is negative.
-                data = aReader.ReadBytes((int)B);
+                data = aReader.ReadBytes(wmfLength);
             }
             else
             {
-                if (C != 0)
+                if (tiffOffset != 0)
                 {
                     type = 0;
-                    aInStream.Position = C;
-                    data = aReader.ReadBytes((int)D);
+                    aInStream.Position = tiffOffset;
+                    data = aReader.ReadBytes(tiffLength);
                 }
                 else
                 {
@@ -496,7 +496,7 @@ namespace FileListView
                     try
                     {
                         int ItemCount = this.FileListView.Items.Count;
-                        objXmlWriter = new XmlTextWriter(@aSaveFileDialog.FileName, aEnc);
+                        objXmlWriter = new XmlTextWriter(aSaveFileDialog.FileName, aEnc);
                         objXmlWriter.Formatting = System.Xml.Formatting.Indented;
 
                         objXmlWriter.WriteStartDocument(true);
@@ -505,20 +505,20 @@ namespace FileListView
                         objXmlWriter.WriteAttributeString("folder", sFolder);
                         objXmlWriter.WriteAttributeString("count", ItemCount.ToString());
 
-                        for (int index1 = 0; index1 < ItemCount; index1++)
+                        for (int rowIndex = 0; rowIndex < ItemCount; rowIndex++)
                         {
                             objXmlWriter.WriteStartElement("Line");
                             objXmlWriter.WriteAttributeString("No", No.ToString());
-                            ListViewItem item1 = FileListView.Items[index1];
-                            int subItemsCount = item1.SubItems.Count;
-                            for (int index2 = 0; index2 < subItemsCount; index2++)
+                            ListViewItem rowItem = FileListView.Items[rowIndex];
+                            int subItemsCount = rowItem.SubItems.Count;
+                            for (int columnIndex = 0; columnIndex < subItemsCount; columnIndex++)
                             {
                                 // Column headers become element names. A header containing spaces
                                 // or other characters not allowed in XML names makes
                                 // WriteElementString throw, and the message box reports it. The
                                 // file is still closed in finally.
-                                string fieldName = FileListView.Columns[index2].Text;
-                                string fileValue = item1.SubItems[index2].Text;
+                                string fieldName = FileListView.Columns[columnIndex].Text;
+                                string fileValue = rowItem.SubItems[columnIndex].Text;
                                 objXmlWriter.WriteElementString(fieldName, fileValue);
                             }
                             objXmlWriter.WriteEndElement();
@@ -548,21 +548,21 @@ namespace FileListView
                     using (StreamWriter sw = new StreamWriter(aSaveFileDialog.FileName, false, aEnc))
                     {
                         int ItemCount = this.FileListView.Items.Count;
-                        for (int index1 = 0; index1 < ItemCount; index1++)
+                        for (int rowIndex = 0; rowIndex < ItemCount; rowIndex++)
                         {
-                            ListViewItem item1 = FileListView.Items[index1];
-                            int subItemsCount = item1.SubItems.Count;
+                            ListViewItem rowItem = FileListView.Items[rowIndex];
+                            int subItemsCount = rowItem.SubItems.Count;
                             StringBuilder aFieldString = new StringBuilder();
                             StringBuilder aValueString = new StringBuilder();
 
-                            for (int index2 = 0; index2 < subItemsCount; index2++)
+                            for (int columnIndex = 0; columnIndex < subItemsCount; columnIndex++)
                             {
                                 // The header row is built only while the first item is written, so
                                 // an empty list produces an empty file.
-                                if (index1 == 0)
+                                if (rowIndex == 0)
                                 {
                                     string fieldName = string.Empty;
-                                    if (index2 == 0)
+                                    if (columnIndex == 0)
                                     {
                                         // An empty FolderPath means a virtual folder is shown. Its
                                         // title text picks the label of the first column. IndexOf
@@ -571,7 +571,7 @@ namespace FileListView
                                         {
                                             if ((this.FileHeadTextBox.Text.IndexOf("ゴミ箱") > 0) || (this.FileHeadTextBox.Text.IndexOf("ごみ箱") > 0) || (this.FileHeadTextBox.Text.IndexOf("Recycle Bin") > 0))
                                             {
-                                                fieldName = "ゴミ箱内の" + FileListView.Columns[index2].Text;
+                                                fieldName = "ゴミ箱内の" + FileListView.Columns[columnIndex].Text;
                                                 goto LBL_FINISH_LOOP;
                                             }
                                         }
@@ -579,25 +579,25 @@ namespace FileListView
                                         {
                                             if ((this.FileHeadTextBox.Text.IndexOf("コントロール パネル") > 0) || (this.FileHeadTextBox.Text.IndexOf("Control Panel") > 0))
                                             {
-                                                fieldName = @"コントロール パネルフォルダー内の" + FileListView.Columns[index2].Text;
+                                                fieldName = @"コントロール パネルフォルダー内の" + FileListView.Columns[columnIndex].Text;
                                                 goto LBL_FINISH_LOOP;
                                             }
                                         }
-                                        fieldName = sFolder + "フォルダー内の" + FileListView.Columns[index2].Text;
+                                        fieldName = sFolder + "フォルダー内の" + FileListView.Columns[columnIndex].Text;
                                     }
                                     else
                                     {
-                                        fieldName = FileListView.Columns[index2].Text;
+                                        fieldName = FileListView.Columns[columnIndex].Text;
                                     }
                                 // Both special-folder branches jump here to skip the ordinary
                                 // folder-path label.
                                 LBL_FINISH_LOOP:
                                     aFieldString.Append(fieldName + ",");
                                 }
-                                aValueString.Append(item1.SubItems[index2].Text + ",");
+                                aValueString.Append(rowItem.SubItems[columnIndex].Text + ",");
                             }
 
-                            if (index1 == 0)
+                            if (rowIndex == 0)
                             {
                                 sw.WriteLine(aFieldString.ToString().TrimEnd(','));
                             }
@@ -653,7 +653,7 @@ namespace FileListView
                     try
                     {
                         int ItemCount = this.ZipList.Items.Count;
-                        objXmlWriter = new XmlTextWriter(@aSaveFileDialog.FileName, aEnc);
+                        objXmlWriter = new XmlTextWriter(aSaveFileDialog.FileName, aEnc);
                         objXmlWriter.Formatting = System.Xml.Formatting.Indented;
 
                         objXmlWriter.WriteStartDocument(true);
@@ -662,18 +662,18 @@ namespace FileListView
                         objXmlWriter.WriteAttributeString("file", sFile);
                         objXmlWriter.WriteAttributeString("count", ItemCount.ToString());
 
-                        for (int index1 = 0; index1 < ItemCount; index1++)
+                        for (int rowIndex = 0; rowIndex < ItemCount; rowIndex++)
                         {
                             objXmlWriter.WriteStartElement("Line");
                             objXmlWriter.WriteAttributeString("No", No.ToString());
-                            ListViewItem item1 = ZipList.Items[index1];
-                            int subItemsCount = item1.SubItems.Count;
-                            for (int index2 = 0; index2 < subItemsCount; index2++)
+                            ListViewItem rowItem = ZipList.Items[rowIndex];
+                            int subItemsCount = rowItem.SubItems.Count;
+                            for (int columnIndex = 0; columnIndex < subItemsCount; columnIndex++)
                             {
                                 // Spaces are removed from column headers so they can serve as XML
                                 // element names.
-                                string fieldName = ZipList.Columns[index2].Text.Replace(" ", "");
-                                string fileValue = item1.SubItems[index2].Text;
+                                string fieldName = ZipList.Columns[columnIndex].Text.Replace(" ", "");
+                                string fileValue = rowItem.SubItems[columnIndex].Text;
                                 objXmlWriter.WriteElementString(fieldName, fileValue);
                             }
                             objXmlWriter.WriteEndElement();
@@ -699,31 +699,31 @@ namespace FileListView
                     using (StreamWriter sw = new StreamWriter(aSaveFileDialog.FileName, false, aEnc))
                     {
                         int ItemCount = this.ZipList.Items.Count;
-                        for (int index1 = 0; index1 < ItemCount; index1++)
+                        for (int rowIndex = 0; rowIndex < ItemCount; rowIndex++)
                         {
-                            ListViewItem item1 = ZipList.Items[index1];
-                            int subItemsCount = item1.SubItems.Count;
+                            ListViewItem rowItem = ZipList.Items[rowIndex];
+                            int subItemsCount = rowItem.SubItems.Count;
                             StringBuilder aFieldString = new StringBuilder();
                             StringBuilder aValueString = new StringBuilder();
 
-                            for (int index2 = 0; index2 < subItemsCount; index2++)
+                            for (int columnIndex = 0; columnIndex < subItemsCount; columnIndex++)
                             {
-                                if (index1 == 0)
+                                if (rowIndex == 0)
                                 {
-                                    if (index2 == 0)
+                                    if (columnIndex == 0)
                                     {
                                         string fileName = FileListView.SelectedItems[0].Text;
                                         // The first CSV header is the archive name followed by the
                                         // first column title with "ZIP" removed.
-                                        aFieldString.Append(fileName + ZipList.Columns[index2].Text.Replace("ZIP", "") + ",");
+                                        aFieldString.Append(fileName + ZipList.Columns[columnIndex].Text.Replace("ZIP", "") + ",");
                                     }
                                     else
-                                        aFieldString.Append(ZipList.Columns[index2].Text + ",");
+                                        aFieldString.Append(ZipList.Columns[columnIndex].Text + ",");
                                 }
-                                aValueString.Append(item1.SubItems[index2].Text + ",");
+                                aValueString.Append(rowItem.SubItems[columnIndex].Text + ",");
                             }
 
-                            if (index1 == 0)
+                            if (rowIndex == 0)
                             {
                                 sw.WriteLine(aFieldString.ToString().TrimEnd(','));
                             }
@@ -1012,10 +1012,10 @@ namespace FileListView
                             // it is held.
                             Bitmap aBitmap = new Bitmap(1, 1);
                             Graphics g = Graphics.FromImage(aBitmap);
-                            IntPtr iRect = g.GetHdc();
+                            IntPtr hdc = g.GetHdc();
                             // EmfOnly writes EMF records even when ".wmf" was chosen.
-                            Metafile aMetafile = new Metafile(saveFileDialog.FileName, iRect, System.Drawing.Imaging.EmfType.EmfOnly);
-                            g.ReleaseHdc(iRect);
+                            Metafile aMetafile = new Metafile(saveFileDialog.FileName, hdc, System.Drawing.Imaging.EmfType.EmfOnly);
+                            g.ReleaseHdc(hdc);
 
                             Graphics ga = Graphics.FromImage(aMetafile);
                             if (aViewBitmap != null)

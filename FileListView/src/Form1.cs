@@ -226,7 +226,7 @@ namespace FileListView
 
 					// The font is set on both the wrapper and its inner tree view, because the
 					// inner view does not follow the outer control here.
-					FolderTreeView.Font = FolderTreeView.ActiveTreeView.Font = new Font("メイリオ", (float)9.75, FontStyle.Regular);
+					FolderTreeView.Font = FolderTreeView.ActiveTreeView.Font = new Font("メイリオ", 9.75F, FontStyle.Regular);
 
 					// Every saved geometry value is an "x,y" string. An empty string, a wrong part
 					// count or a non-integer part leaves that property unchanged, so a damaged

@@ -47,9 +47,7 @@ namespace FileListView
             // Only the radio buttons inside this group box are candidates, and the text copied is
             // whatever the checked radio currently displays, so the formatting options take effect
             // through SetPathRadio having rewritten those texts.
-            Control.ControlCollection controls = PathDispGroupBpx.Controls;
-
-            foreach (Control item in controls)
+            foreach (Control item in PathDispGroupBpx.Controls)
             {
                 if (item is RadioButton && ((RadioButton)item).Checked)
                 {
